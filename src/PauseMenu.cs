@@ -36,6 +36,7 @@ public class PauseMenu : MonoBehaviour
     public void exitToMenu()
     {
         Time.timeScale = 1f;
+        GameIsPaused = false;
         SceneManager.LoadScene(0);
     }
 
