@@ -29,7 +29,8 @@ public class BadEnd : MonoBehaviour
         choiceB.GetComponent<Button>().onClick.RemoveAllListeners();
         choiceA.GetComponent<Button>().gameObject.SetActive(false);
         choiceB.GetComponent<Button>().gameObject.SetActive(false);
-        StopAllCoroutines();
+        StopCoroutine("sceneChange");
+        StopCoroutine("AnimateText");
 
         string text = loadStoryChunk();
 
@@ -65,7 +66,7 @@ public class BadEnd : MonoBehaviour
             }
         }
 
-        StartCoroutine(AnimateText(fullText));
+        StartCoroutine("AnimateText", fullText);
 
         if (storyScene.currentChoices.Count > 0)
         {
@@ -102,7 +103,7 @@ public class BadEnd : MonoBehaviour
         storyScene = new Ink.Runtime.Story(storyInkJSON.text);
         audioPlayer = GetComponent<AudioSource>();
         audioPlayer.clip = backgroundMusic;
-        StartCoroutine(sceneChange());
+        StartCoroutine("sceneChange");
     }
 
     // Update is called once per frame

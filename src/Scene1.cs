@@ -47,7 +47,7 @@ public class Scene1 : MonoBehaviour
     void Start()
     {
         storyScene = new Ink.Runtime.Story(storyInkJSON.text);
-        StartCoroutine(sceneChange());
+        StartCoroutine("sceneChange");
     }
 
     void refreshUI()
@@ -56,7 +56,8 @@ public class Scene1 : MonoBehaviour
         choiceB.GetComponent<Button>().onClick.RemoveAllListeners();
         choiceA.GetComponent<Button>().gameObject.SetActive(false);
         choiceB.GetComponent<Button>().gameObject.SetActive(false);
-        StopAllCoroutines();
+        StopCoroutine("sceneChange");
+        StopCoroutine("AnimateText");
 
         string text = loadStoryChunk();
 
@@ -106,7 +107,7 @@ public class Scene1 : MonoBehaviour
             }
         }
 
-        StartCoroutine(AnimateText(fullText));
+        StartCoroutine("AnimateText", fullText);
 
         //If there are choices show the choice buttons
         if (storyScene.currentChoices.Count > 0)

@@ -36,7 +36,8 @@ public class Scene2 : MonoBehaviour
         choiceB.GetComponent<Button>().onClick.RemoveAllListeners();
         choiceA.GetComponent<Button>().gameObject.SetActive(false);
         choiceB.GetComponent<Button>().gameObject.SetActive(false);
-        StopAllCoroutines();
+        StopCoroutine("sceneChange");
+        StopCoroutine("AnimateText");
 
         string text = loadStoryChunk();
 
@@ -98,7 +99,7 @@ public class Scene2 : MonoBehaviour
             }
         }
 
-        StartCoroutine(AnimateText(fullText));
+        StartCoroutine("AnimateText", fullText);
 
         if (storyScene.currentChoices.Count > 0)
         {
@@ -204,7 +205,7 @@ public class Scene2 : MonoBehaviour
         storyScene = new Ink.Runtime.Story(storyInkJSON.text);
         audioPlayer = GetComponent<AudioSource>();
         audioPlayer.clip = backgroundMusic;
-        StartCoroutine(sceneChange());
+        StartCoroutine("sceneChange");
     }
 
     // Update is called once per frame

@@ -74,18 +74,29 @@ namespace UnityEngine
             return coroutine;
         }
 
+        // Starts the routine that the named method returns, and names the coroutine after it.
+        public Coroutine StartCoroutine(string methodName, params object[] value)
+        {
+            var coroutine = StartCoroutine((IEnumerator)Call(methodName, value));
+            coroutine.methodName = methodName;
+            return coroutine;
+        }
+
         public void StopCoroutine(IEnumerator routine) => Host.coroutines.RemoveAll(c => c.routine == routine);
+
+        public void StopCoroutine(string methodName) => Host.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
 
         public void StopAllCoroutines() => Host.coroutines.RemoveAll(c => c.owner == this);
 
-        internal void Call(string method) =>
-            GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
+        internal object Call(string method, params object[] arguments) =>
+            GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, arguments);
     }
 
     public class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string methodName;
         internal double resumeAt;
 
         // Runs the routine up to its next yield; a WaitForSeconds counts scaled game time, anything else one frame.

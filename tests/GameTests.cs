@@ -66,7 +66,8 @@ public class GameTests
         Assert.Contains("choiceB \"Leave it\" [button]", Play(player, "click"));
         var screen = Play(player, "choiceB", "click");
         Assert.Contains("\"Strangers laugh in one video after another.\"\npanel\nimageYoutube", screen);
-        Assert.DoesNotContain("imageYoutube", Play(player, "click"));
+        // The phone goes down even when its line is clicked through before the slide ends.
+        Assert.DoesNotContain("imageYoutube", Play(player, "click 0.1", "click 0.1", "click"));
         Assert.Contains("panel Fade=True", Play(player, "click"));
         Assert.Contains("choiceB \"Stay on the floor\" [button]\npanel\n", Play(player, "click", "click"));
         Assert.StartsWith("scene 4\n", Play(player, "choiceB"));
@@ -77,7 +78,8 @@ public class GameTests
     {
         var player = new Player("3");
         Assert.Contains("imagePolaroids", Play(player, "click", "click"));
-        Assert.Contains("panel Fade=True\nimageOutside", Play(player, "click", "click", "click"));
+        // The polaroids go back even when their line is clicked through before the fade ends.
+        Assert.Contains("panel Fade=True\nimageOutside", Play(player, "click", "click 0.1", "click 0.1", "click"));
         Assert.DoesNotContain("imageOutside", Play(player, "click"));
         Assert.Contains("panel\n", Play(player, "click", "click"));
         Assert.Contains("Canvas playing rain", Play(player, "click"));
