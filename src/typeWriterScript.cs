@@ -8,7 +8,7 @@ public class typeWriterScript : MonoBehaviour
     public GameObject menuText;
     public GameObject playButton;
     public GameObject exitButton;
-    private string[] goatText = {
+    private string[] titleText = {
        "lost in myself"
     };
 
@@ -37,8 +37,8 @@ public class typeWriterScript : MonoBehaviour
 
     //Animate the text
     IEnumerator AnimateText(){
-        for(int i = 0; i < goatText[currentlyDisplayingText].Length + 1; i++){
-            menuText.GetComponent<Text>().text = goatText[currentlyDisplayingText].Substring(0, i);
+        for(int i = 0; i < titleText[currentlyDisplayingText].Length + 1; i++){
+            menuText.GetComponent<Text>().text = titleText[currentlyDisplayingText].Substring(0, i);
             yield return new WaitForSeconds(0.08f);
         }
     }
