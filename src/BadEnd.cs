@@ -32,9 +32,7 @@ public class BadEnd : MonoBehaviour
         StopCoroutine("sceneChange");
         StopCoroutine("AnimateText");
 
-        string text = loadStoryChunk();
-
-        fullText = text;
+        fullText = loadStoryChunk();
 
         List<string> tags = storyScene.currentTags;
 

@@ -59,9 +59,7 @@ public class Scene1 : MonoBehaviour
         StopCoroutine("sceneChange");
         StopCoroutine("AnimateText");
 
-        string text = loadStoryChunk();
-
-        fullText = text;
+        fullText = loadStoryChunk();
 
         List<string> tags = storyScene.currentTags;
 

@@ -39,9 +39,7 @@ public class Scene2 : MonoBehaviour
         StopCoroutine("sceneChange");
         StopCoroutine("AnimateText");
 
-        string text = loadStoryChunk();
-
-        fullText = text;
+        fullText = loadStoryChunk();
 
         List<string> tags = storyScene.currentTags;
 
