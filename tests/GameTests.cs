@@ -1,4 +1,4 @@
-// Each job of ../shared/GAME.md played from its scene through the start, as a player types it; then the
+// What a player does in each scene, played through the start as the player types it; then the
 // rules that the story scenes rest on. One class: the engine stand-in is one game, so the tests run in turn.
 using Xunit;
 
